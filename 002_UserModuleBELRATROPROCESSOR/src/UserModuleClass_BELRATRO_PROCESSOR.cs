@@ -404,9 +404,9 @@ object REBOOT_RECEVIER_OnPush_12 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 185;
-        // The first argument picks the kind of unit to reboot: 1 here and 0 for the transmitter
-        // handler below. The second argument is taken from TRANSMITTER.
-        IXSAVAN . Reboot ( (ushort)( 1 ), (ushort)( TRANSMITTER  .UshortValue ) ) ; 
+        // The first argument picks the kind of unit to reboot: 0 here for the receiver and 1 for
+        // the transmitter handler below. The second argument is taken from RECEIVER.
+        IXSAVAN . Reboot ( (ushort)( 0 ), (ushort)( RECEIVER  .UshortValue ) ) ; 
         
         
     }
@@ -424,8 +424,8 @@ object REBOOT_TRANSMITTER_OnPush_13 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 189;
-        // Passing 0 as the first argument selects the transmitter.
-        IXSAVAN . Reboot ( (ushort)( 0 ), (ushort)( TRANSMITTER  .UshortValue ) ) ; 
+        // Passing 1 as the first argument selects the transmitter.
+        IXSAVAN . Reboot ( (ushort)( 1 ), (ushort)( TRANSMITTER  .UshortValue ) ) ; 
         
         
     }
@@ -534,7 +534,7 @@ object EDID_OnChange_17 ( Object __EventInfo__ )
         else 
             { 
             __context__.SourceCodeLine = 214;
-            IXSAVAN . EDID ( (ushort)( RECEIVER  .UshortValue ), (ushort)( EDID  .UshortValue ) ) ; 
+            IXSAVAN . EDID ( (ushort)( TRANSMITTER  .UshortValue ), (ushort)( EDID  .UshortValue ) ) ; 
             } 
         
         
@@ -683,9 +683,12 @@ public override object FunctionMain (  object __obj__ )
         __context__.SourceCodeLine = 259;
         PARITY [ 2 ] . UpdateValue ( "e"  ) ; 
         __context__.SourceCodeLine = 262;
-        // The connection is started last, once the tables are filled in. This ordering means a
+        // The connection is started once the tables are filled in. This ordering means a
         // JOIN arriving after a connection finds MODES populated.
         IXSAVAN . init ( ((object)IP_ADDRESS)  .ToString() ) ; 
+        __context__.SourceCodeLine = 263;
+        // INIT then registers UPDATESTATE for the RS232 connection feedback.
+        INIT ( __context__ ) ; 
         
         
     }
