@@ -41,8 +41,13 @@ namespace Tests
         {
             Site site = Start();
             site.Set("MODE", "2");
-            site.Set("JOIN", "1");
+            TextWriter stdout = Console.Out;
+            StringWriter console = new StringWriter();
+            Console.SetOut(console);
+            try { site.Set("JOIN", "1"); }
+            finally { Console.SetOut(stdout); }
             Assert.Equal(new[] { "OUT 5 MODE MX", "OUT 5 AFR 2" }, device.Commands);
+            Assert.Contains("URL: http://127.0.0.1/cgi-bin/submit?cmd=OUT%205%20AFR%202", console.ToString());
         }
 
         [Theory]

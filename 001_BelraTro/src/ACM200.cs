@@ -191,9 +191,8 @@ namespace BelraTro
             CrestronConsole.PrintLine("CMD: {0}", cmd);
             try
             {                
-                // The command is put into the query string as it is, spaces included, with no
-                // encoding applied.
-                string url = string.Format("http://{0}/cgi-bin/submit?cmd={1}",ip,cmd);
+                // The command is escaped for the query string, so its spaces reach the device.
+                string url = string.Format("http://{0}/cgi-bin/submit?cmd={1}",ip,Uri.EscapeDataString(cmd));
                 CrestronConsole.PrintLine("URL: {0}",url);
                 HttpClient client = new HttpClient();
                 HttpClientRequest request = new HttpClientRequest();
