@@ -167,17 +167,17 @@ namespace UserModule_BELRATRO_PROCESSOR
             // MODES only has entries 0 to 6, filled in FunctionMain, so MODE selects one of seven
             // mode strings. For example, MODE = 2 picks "AFR". The same lookup feeds both the
             // trace line and the Join call below.
-            Trace( "JOIN:: trans: {0:d}, recv: {1:d}, mode: {2}", (ushort)( TRANSMITTER  .UshortValue ), (ushort)( RECEIVER  .UshortValue ), MODES [ MODE  .UshortValue ]) ; 
+            Trace( "JOIN:: trans: {0:d}, recv: {1:d}, mode: {2}", TRANSMITTER  .UshortValue, RECEIVER  .UshortValue, MODES [ MODE  .UshortValue ]) ; 
             __context__.SourceCodeLine = 134;
             // The receiver is put into "MX" mode before the join is sent, so each push also
             // returns that receiver from video wall mode. Reordering these two calls changes which
             // mode is in effect when the route arrives.
-            DEVICE . SetMode ( (ushort)( RECEIVER  .UshortValue ), "MX" ) ; 
+            DEVICE . SetMode ( RECEIVER  .UshortValue, "MX" ) ; 
             __context__.SourceCodeLine = 135;
             // TRANSMITTER and RECEIVER are read when the push fires. A route therefore uses
             // whatever values were last set on those analog inputs, and setting them alone sends
             // nothing.
-            DEVICE . Join ( (ushort)( TRANSMITTER  .UshortValue ), (ushort)( RECEIVER  .UshortValue ), ((object)MODES[ MODE  .UshortValue ]).ToString() ) ; 
+            DEVICE . Join ( TRANSMITTER  .UshortValue, RECEIVER  .UshortValue, MODES[ MODE  .UshortValue ].ToString() ) ; 
             
             
         }
@@ -197,7 +197,7 @@ object RECEIVER_CEC_OnChange_1 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 139;
         // The CEC state follows the level of the digital input, sent as 1 or 0 on every change,
         // for the receiver currently selected by RECEIVER.
-        DEVICE . CEC ( "OUT", (ushort)( RECEIVER  .UshortValue ), (ushort)( RECEIVER_CEC  .Value ) ) ; 
+        DEVICE . CEC ( "OUT", RECEIVER  .UshortValue, RECEIVER_CEC  .Value ) ; 
         
         
     }
@@ -218,7 +218,7 @@ object FAST_SWITCHING_OnChange_2 ( Object __EventInfo__ )
         // This is a change handler, not a push handler, so both the rising and the falling edge
         // send the new 0 or 1 state for the current receiver. HDR, STRETCH and HDCP_MANAGE below
         // follow the same pattern.
-        DEVICE . FastSwitching ( (ushort)( RECEIVER  .UshortValue ), (ushort)( FAST_SWITCHING  .Value ) ) ; 
+        DEVICE . FastSwitching ( RECEIVER  .UshortValue, FAST_SWITCHING  .Value ) ; 
         
         
     }
@@ -236,7 +236,7 @@ object HDR_OnChange_3 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 147;
-        DEVICE . HDR ( (ushort)( RECEIVER  .UshortValue ), (ushort)( HDR  .Value ) ) ; 
+        DEVICE . HDR ( RECEIVER  .UshortValue, HDR  .Value ) ; 
         
         
     }
@@ -254,7 +254,7 @@ object STRETCH_OnChange_4 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 151;
-        DEVICE . Stretch ( (ushort)( RECEIVER  .UshortValue ), (ushort)( STRETCH  .Value ) ) ; 
+        DEVICE . Stretch ( RECEIVER  .UshortValue, STRETCH  .Value ) ; 
         
         
     }
@@ -272,7 +272,7 @@ object HDCP_MANAGE_OnChange_5 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 155;
-        DEVICE . HDCP_Manage ( (ushort)( RECEIVER  .UshortValue ), (ushort)( HDCP_MANAGE  .Value ) ) ; 
+        DEVICE . HDCP_Manage ( RECEIVER  .UshortValue, HDCP_MANAGE  .Value ) ; 
         
         
     }
@@ -291,7 +291,7 @@ object MATRIX_MODE_OnPush_6 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 159;
         // This sends the same "MX" mode that JOIN sets, but without routing anything.
-        DEVICE . SetMode ( (ushort)( RECEIVER  .UshortValue ), "MX" ) ; 
+        DEVICE . SetMode ( RECEIVER  .UshortValue, "MX" ) ; 
         
         
     }
@@ -311,7 +311,7 @@ object VIDEO_WALL_MODE_OnPush_7 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 163;
         // "VW" is the mode string for the video wall. It applies to the receiver currently
         // selected by RECEIVER.
-        DEVICE . SetMode ( (ushort)( RECEIVER  .UshortValue ), "VW" ) ; 
+        DEVICE . SetMode ( RECEIVER  .UshortValue, "VW" ) ; 
         
         
     }
@@ -330,7 +330,7 @@ object TRANSMITTER_CEC_OnChange_8 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 169;
         // Transmitter-side CEC uses "IN", while the receiver-side handler uses "OUT".
-        DEVICE . CEC ( "IN", (ushort)( TRANSMITTER  .UshortValue ), (ushort)( TRANSMITTER_CEC  .Value ) ) ; 
+        DEVICE . CEC ( "IN", TRANSMITTER  .UshortValue, TRANSMITTER_CEC  .Value ) ; 
         
         
     }
@@ -350,7 +350,7 @@ object HDMI_AUDIO_OnPush_9 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 173;
         // The audio source is chosen by which push input fires: "AUDORG", "AUDANA" or "AUDAUTO".
         // Each is applied to the transmitter currently selected by TRANSMITTER.
-        DEVICE . SetAudio ( (ushort)( TRANSMITTER  .UshortValue ), "AUDORG" ) ; 
+        DEVICE . SetAudio ( TRANSMITTER  .UshortValue, "AUDORG" ) ; 
         
         
     }
@@ -368,7 +368,7 @@ object ANALOG_AUDIO_OnPush_10 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 177;
-        DEVICE . SetAudio ( (ushort)( TRANSMITTER  .UshortValue ), "AUDANA" ) ; 
+        DEVICE . SetAudio ( TRANSMITTER  .UshortValue, "AUDANA" ) ; 
         
         
     }
@@ -386,7 +386,7 @@ object AUTO_AUDIO_OnPush_11 ( Object __EventInfo__ )
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 181;
-        DEVICE . SetAudio ( (ushort)( TRANSMITTER  .UshortValue ), "AUDAUTO" ) ; 
+        DEVICE . SetAudio ( TRANSMITTER  .UshortValue, "AUDAUTO" ) ; 
         
         
     }
@@ -406,7 +406,7 @@ object REBOOT_RECEVIER_OnPush_12 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 185;
         // The first argument picks the kind of unit to reboot: 0 here for the receiver and 1 for
         // the transmitter handler below. The second argument is taken from RECEIVER.
-        DEVICE . Reboot ( (ushort)( 0 ), (ushort)( RECEIVER  .UshortValue ) ) ; 
+        DEVICE . Reboot ( 0, RECEIVER  .UshortValue ) ; 
         
         
     }
@@ -425,7 +425,7 @@ object REBOOT_TRANSMITTER_OnPush_13 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 189;
         // Passing 1 as the first argument selects the transmitter.
-        DEVICE . Reboot ( (ushort)( 1 ), (ushort)( TRANSMITTER  .UshortValue ) ) ; 
+        DEVICE . Reboot ( 1, TRANSMITTER  .UshortValue ) ; 
         
         
     }
@@ -444,7 +444,7 @@ object IR_PORT_OnChange_14 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 193;
         // IR_PORT carries only its on or off level. No unit number is passed with it.
-        DEVICE . IR ( (ushort)( IR_PORT  .Value ) ) ; 
+        DEVICE . IR ( IR_PORT  .Value ) ; 
         
         
     }
@@ -473,7 +473,7 @@ object ROTATE_OnChange_15 ( Object __EventInfo__ )
         else 
             { 
             __context__.SourceCodeLine = 200;
-            DEVICE . Rotate ( (ushort)( RECEIVER  .UshortValue ), (ushort)( ROTATE  .UshortValue ) ) ; 
+            DEVICE . Rotate ( RECEIVER  .UshortValue, ROTATE  .UshortValue ) ; 
             } 
         
         
@@ -504,7 +504,7 @@ object SCALER_OnChange_16 ( Object __EventInfo__ )
         else 
             { 
             __context__.SourceCodeLine = 207;
-            DEVICE . Scaler ( (ushort)( RECEIVER  .UshortValue ), (ushort)( SCALER  .UshortValue ) ) ; 
+            DEVICE . Scaler ( RECEIVER  .UshortValue, SCALER  .UshortValue ) ; 
             } 
         
         
@@ -534,7 +534,7 @@ object EDID_OnChange_17 ( Object __EventInfo__ )
         else 
             { 
             __context__.SourceCodeLine = 214;
-            DEVICE . EDID ( (ushort)( TRANSMITTER  .UshortValue ), (ushort)( EDID  .UshortValue ) ) ; 
+            DEVICE . EDID ( TRANSMITTER  .UshortValue, EDID  .UshortValue ) ; 
             } 
         
         
@@ -565,7 +565,7 @@ object VIDEOWALLCONFIG_OnChange_18 ( Object __EventInfo__ )
         else 
             { 
             __context__.SourceCodeLine = 221;
-            DEVICE . VideoWall ( (ushort)( VIDEOWALL  .UshortValue ), (ushort)( VIDEOWALLCONFIG  .UshortValue ) ) ; 
+            DEVICE . VideoWall ( VIDEOWALL  .UshortValue, VIDEOWALLCONFIG  .UshortValue ) ; 
             } 
         
         
@@ -598,7 +598,7 @@ object VIDEOWALLGROUP_OnChange_19 ( Object __EventInfo__ )
             __context__.SourceCodeLine = 228;
             // VIDEOWALLGROUP is declared with a length of 1 in LogosSplusInitialize, so the group
             // string passed here holds at most one character.
-            DEVICE . VideoWallGroup ( (ushort)( VIDEOWALL  .UshortValue ), (ushort)( VIDEOWALLCONFIG  .UshortValue ), ((object)VIDEOWALLGROUP)  .ToString() , (ushort)( RECEIVER  .UshortValue )) ; 
+            DEVICE . VideoWallGroup ( VIDEOWALL  .UshortValue, VIDEOWALLCONFIG  .UshortValue, VIDEOWALLGROUP  .ToString() , RECEIVER  .UshortValue) ; 
             } 
         
         
@@ -620,7 +620,7 @@ object RECEIVERRS232_OnChange_20 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 232;
         // "OUT" addresses the receiver side and "IN" addresses the transmitter side. The same
         // pairing is used for CEC. The passthrough string holds up to 256 characters.
-        DEVICE . RS232 ( "OUT", (ushort)( RECEIVER  .UshortValue ), ((object)RECEIVERRS232)  .ToString() ) ; 
+        DEVICE . RS232 ( "OUT", RECEIVER  .UshortValue, RECEIVERRS232  .ToString() ) ; 
         
         
     }
@@ -640,7 +640,7 @@ object TRANSMITTERRS232_OnChange_21 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 236;
         // This sends the transmitter-side passthrough text, using the current TRANSMITTER number
         // as the target.
-        DEVICE . RS232 ( "IN", (ushort)( TRANSMITTER  .UshortValue ), ((object)TRANSMITTERRS232)  .ToString() ) ; 
+        DEVICE . RS232 ( "IN", TRANSMITTER  .UshortValue, TRANSMITTERRS232  .ToString() ) ; 
         
         
     }
@@ -685,7 +685,7 @@ public override object FunctionMain (  object __obj__ )
         __context__.SourceCodeLine = 262;
         // The connection is started once the tables are filled in. This ordering means a
         // JOIN arriving after a connection finds MODES populated.
-        DEVICE . init ( ((object)IP_ADDRESS)  .ToString() ) ; 
+        DEVICE . init ( IP_ADDRESS  .ToString() ) ; 
         __context__.SourceCodeLine = 263;
         // INIT then registers UPDATESTATE for the RS232 connection feedback.
         INIT ( __context__ ) ; 

@@ -87,12 +87,12 @@ namespace UserModule_RENROTEC
                 Trace( "Switching transmitter: {0:d} to recv: {1:d} using mode {2:d}", TRANSMITTERID  .Value, RECEIVERID  .Value, TYPE  .Value);
                 // Feedback goes high before the route values are sent and stays high for the whole
                 // reset delay.
-                CONNECTION_FB  .Value = (ushort) ( 1 ) ; 
+                CONNECTION_FB  .Value = 1 ; 
                 // The parameters are fixed per module instance, so every push sends the same
                 // receiver, transmitter and mode numbers.
-                RECEIVER  .Value = (ushort) ( RECEIVERID  .Value ) ; 
-                TRANSMITTER  .Value = (ushort) ( TRANSMITTERID  .Value ) ; 
-                MODE  .Value = (ushort) ( TYPE  .Value ) ; 
+                RECEIVER  .Value = RECEIVERID  .Value ; 
+                TRANSMITTER  .Value = TRANSMITTERID  .Value ; 
+                MODE  .Value = TYPE  .Value ; 
                 // JOIN is pulsed only after RECEIVER, TRANSMITTER and MODE hold their new values,
                 // so whatever reacts to the pulse reads the complete route.
                 Functions.Pulse ( 1, JOIN ) ; 
@@ -103,13 +103,13 @@ namespace UserModule_RENROTEC
                     // Functions.Delay takes its argument in hundredths of a second, so a RESETTIME
                     // of 500 holds the route for 5 seconds before the outputs are cleared. This
                     // push event stays busy until the delay ends.
-                    Functions.Delay (  (int) ( RESETTIME  .Value )  ) ; 
+                    Functions.Delay ( RESETTIME  .Value ) ; 
                     // The three route outputs are zeroed first and CONNECTION_FB last, so feedback
                     // drops only once the route values are already cleared.
-                    RECEIVER  .Value = (ushort) ( 0 ) ; 
-                    TRANSMITTER  .Value = (ushort) ( 0 ) ; 
-                    MODE  .Value = (ushort) ( 0 ) ; 
-                    CONNECTION_FB  .Value = (ushort) ( 0 ) ; 
+                    RECEIVER  .Value = 0 ; 
+                    TRANSMITTER  .Value = 0 ; 
+                    MODE  .Value = 0 ; 
+                    CONNECTION_FB  .Value = 0 ; 
                     } 
                 
                 
