@@ -127,23 +127,6 @@ namespace UserModule_BELRATRO_PROCESSOR
         /// </summary>
         public void UPDATESTATE()
         {
-            CrestronString TRUE;
-            CrestronString FALSE;
-            CrestronString DENIED;
-            CrestronString AUTHORISED;
-            CrestronString MEASURED;
-            CrestronString UNMEASURED;
-            CrestronString REJECTED;
-            CrestronString ACCEPTED;
-            TRUE  = new CrestronString( 4, this );
-            FALSE  = new CrestronString( 5, this );
-            DENIED  = new CrestronString( 6, this );
-            AUTHORISED  = new CrestronString( 10, this );
-            MEASURED  = new CrestronString( 8, this );
-            UNMEASURED  = new CrestronString( 10, this );
-            REJECTED  = new CrestronString( 8, this );
-            ACCEPTED  = new CrestronString( 8, this );
-            
             try
             {
                 // The delegate start code is paired with ObjectFinallyHandler in the finally
