@@ -160,14 +160,14 @@ namespace BelraTro
                 OnConnected();
             else
                 CrestronConsole.PrintLine("OnConnect not defined in simpl+, no RS232 connection feedback will be available");
-            byte[] test = System.Text.Encoding.ASCII.GetBytes(string.Format("{0} {1} GUEST", Direction, Device));
-            SocketErrorCodes res = client.SendData(test, test.Length);
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(string.Format("{0} {1} GUEST", Direction, Device));
+            SocketErrorCodes res = client.SendData(bytes, bytes.Length);
             CrestronConsole.PrintLine("ERR: {0}", res);
-            test = System.Text.Encoding.ASCII.GetBytes(CurrentRS232);
-            res = client.SendData(test, test.Length);
+            bytes = System.Text.Encoding.ASCII.GetBytes(CurrentRS232);
+            res = client.SendData(bytes, bytes.Length);
             CrestronConsole.PrintLine("ERR: {0}", res);
-            test = System.Text.Encoding.ASCII.GetBytes("CLOSEACMGUEST");
-            res = client.SendData(test, test.Length);
+            bytes = System.Text.Encoding.ASCII.GetBytes("CLOSEACMGUEST");
+            res = client.SendData(bytes, bytes.Length);
             CrestronConsole.PrintLine("ERR: {0}", res);
         }
 
