@@ -41,13 +41,20 @@ namespace Tests
         {
             Site site = Start();
             site.Set("MODE", "2");
+            string printed = Printed(() => site.Set("JOIN", "1"));
+            Assert.Equal(new[] { "OUT 5 MODE MX", "OUT 5 AFR 2" }, device.Commands);
+            Assert.Contains("URL: http://127.0.0.1/cgi-bin/submit?cmd=OUT%205%20AFR%202", printed);
+        }
+
+        /// <summary>What is printed to the console while run runs, on any thread.</summary>
+        static string Printed(Action run)
+        {
             TextWriter stdout = Console.Out;
             StringWriter console = new StringWriter();
-            Console.SetOut(console);
-            try { site.Set("JOIN", "1"); }
+            Console.SetOut(TextWriter.Synchronized(console));
+            try { run(); }
             finally { Console.SetOut(stdout); }
-            Assert.Equal(new[] { "OUT 5 MODE MX", "OUT 5 AFR 2" }, device.Commands);
-            Assert.Contains("URL: http://127.0.0.1/cgi-bin/submit?cmd=OUT%205%20AFR%202", console.ToString());
+            return console.ToString();
         }
 
         [Theory]
@@ -117,18 +124,14 @@ namespace Tests
         public void Rs232PassthroughOpensAGuestSessionOnPort23()
         {
             Site site = Start();
-            TextWriter stdout = Console.Out;
-            StringWriter console = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(console));
-            try
+            string printed = Printed(() =>
             {
                 site.Set("RECEIVERRS232", "PWR ON");
                 WaitForSerial("OUT 5 GUESTPWR ONCLOSEACMGUEST");
                 site.Set("TRANSMITTERRS232", "STATUS");
                 WaitForSerial("OUT 5 GUESTPWR ONCLOSEACMGUESTIN 2 GUESTSTATUSCLOSEACMGUEST");
-            }
-            finally { Console.SetOut(stdout); }
-            Assert.Contains("OnConnected called", console.ToString());
+            });
+            Assert.Contains("OnConnected called", printed);
         }
 
         void WaitForSerial(string expected)
